@@ -71,8 +71,11 @@ public class timetest : MonoBehaviour
 			System.DateTime time = System.DateTime.Now;
 			// Angles are negated because a positive z rotation turns counter-clockwise. Hour 15
 			// gives -450 degrees, which is the same pose as 3 o'clock.
-			hour_hand.transform.localRotation = Quaternion.Euler(0, 0,  time.Hour * hoursToDegrees* -1);		
-			minute_hand.transform.localRotation = Quaternion.Euler(0, 0,  time.Minute * minutesToDegrees * -1);
+			// From the first question on (choice02 is then 1..12), the hour and minute hands keep its time.
+			if (choice02 == 0) {
+				hour_hand.transform.localRotation = Quaternion.Euler(0, 0,  time.Hour * hoursToDegrees* -1);		
+				minute_hand.transform.localRotation = Quaternion.Euler(0, 0,  time.Minute * minutesToDegrees * -1);
+			}
 			second_hand.transform.localRotation = Quaternion.Euler(0, 0,  time.Second * secondsToDegrees  * -1);
 			
 		}
