@@ -80,6 +80,7 @@ public static class Scenes
 			if (item.attachment != null) item.attachment.transform.parent = models.transform;
 
 		InvEquipment equipment = Add<InvEquipment>("hero", null);
+		equipment.transform.localPosition = new Vector3(2, 0, 0);
 		foreach (InvBaseItem.Slot slot in new InvBaseItem.Slot[] { InvBaseItem.Slot.Head, InvBaseItem.Slot.Weapon })
 		{
 			Add<InvAttachmentPoint>("hero_" + slot + "_point", equipment.gameObject).slot = slot;
