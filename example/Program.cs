@@ -192,5 +192,6 @@ public static class Program
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 			if (line.Trim() != "") Command(line);
+		if (Engine.quit) Console.WriteLine("The player has quit.");
 	}
 }

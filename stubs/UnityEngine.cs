@@ -146,7 +146,6 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-		public override string ToString () { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	/// <summary>Kept as its Euler angles, which is all that the scripts turn.</summary>
