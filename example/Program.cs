@@ -161,9 +161,10 @@ public static class Program
 		string arg = words.Length > 1 ? words[1].Trim() : "";
 		KeyCode key;
 		double seconds;
-		if (words[0] == "click" && GameObject.Find(arg) != null)
+		GameObject target = words[0] == "click" ? GameObject.Find(arg) : null;
+		if (target != null)
 		{
-			GameObject.Find(arg).SendMessage("OnClick");
+			target.SendMessage("OnClick");
 			Engine.Frame();
 		}
 		else if (words[0] == "key" && Enum.TryParse(arg, true, out key))
