@@ -200,7 +200,7 @@ namespace UnityEngine
 
 		public static void Quit ()
 		{
-			foreach (MonoBehaviour b in Engine.Behaviours()) b.Call("OnApplicationQuit");
+			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) b.Call("OnApplicationQuit");
 			Engine.quit = true;
 		}
 	}
@@ -277,8 +277,6 @@ namespace UnityEngine
 			return all;
 		}
 
-		internal static List<MonoBehaviour> Behaviours () { return Objects().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList(); }
-
 		static bool Live (MonoBehaviour b) { return !b.destroyed && !b.gameObject.destroyed && b.gameObject.activeInHierarchy; }
 
 		/// <summary>
@@ -289,14 +287,14 @@ namespace UnityEngine
 		{
 			int current = scene;
 			frameCount++;
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
 			{
 				if (b.started || !Live(b)) continue;
 				b.started = true;
 				b.Call("Start");
 				if (scene != current) break;
 			}
-			if (scene == current) foreach (MonoBehaviour b in Behaviours())
+			if (scene == current) foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
 			{
 				if (Live(b)) b.Call("Update");
 				if (scene != current) break;
