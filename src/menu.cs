@@ -89,7 +89,7 @@ public class menu : MonoBehaviour {
 		
 		// load savegame
 		if (_data.ToString() != string.Empty) {
-		  // A malformed or hand-edited file throws here, and the rest of Start does not run.
+		 try {
 		  myData = (userdata) DeserializeObject (_data);
 		  _PlayerName = myData._iUser.name;
 		  _numberSprites = myData._iUser.numberSprites;
@@ -100,6 +100,10 @@ public class menu : MonoBehaviour {
 		  } else {
 			  Sound.value = false;
 		  }
+		 } catch (InvalidOperationException) {
+		  // A malformed file, such as one cut short while it was written, leaves the defaults in
+		  // place; the next save writes a whole file over it.
+		 }
 		 }
 		// The colour is kept so HomeBTPressed can restore it after the info screen sets the
 		// background to black.
@@ -363,9 +367,13 @@ public class menu : MonoBehaviour {
 
 	
 	//----------------------------------------------------------------
+	// A paused app may be ended by the system without OnApplicationQuit, so pausing saves too.
+	void OnApplicationPause(bool pauseStatus) {
+		if (pauseStatus) OnApplicationQuit();
+	}
+
 	void OnApplicationQuit() {
-		// Settings are saved only here. If the process ends without OnApplicationQuit, changes
-		// made since launch are lost.
+		// Settings are saved here, on quitting or pausing.
 		myData._iUser.name = _PlayerName;
 		myData._iUser.numberSprites = _numberSprites;
 		myData._iUser.soundOnOff = _soundOnOff;

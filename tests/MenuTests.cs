@@ -27,6 +27,19 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void ASaveFileCutShortKeepsTheDefaultsAndIsWrittenAnewOnQuit ()
+	{
+		File.WriteAllText(dir + "/SaveData.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?><userdata><_iUser><name>User</name><soundOnOff>0</sou");
+		Scenes.Start("menu");
+		Assert.True(Find<UIToggle>("Sound").value);
+		Assert.Contains("AdMob: createBanner Banner BOTTOM_CENTER", Log);
+
+		Type("quit");
+		Assert.Contains("<soundOnOff>1</soundOnOff>", SaveData);
+		Assert.EndsWith("</userdata>", SaveData);
+	}
+
+	[Fact]
 	public void EachLessonLoadsItsLevelOneSecondAfterTheFade ()
 	{
 		string[] lessons = { "bt_timeTable", "bt_Puzzles", "bt_addition", "bt_subtraction", "bt_divide", "bt_count1to10", "bt_count1to20", "bt_time", "bt_Memory" };
