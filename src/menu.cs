@@ -88,7 +88,7 @@ public class menu : MonoBehaviour {
 		EventDelegate.Add(Sound.onChange, SoundOnOff);
 		
 		// load savegame
-		if (_data.ToString() != string.Empty) {
+		if (_data != string.Empty) {
 		 try {
 		  myData = (userdata) DeserializeObject (_data);
 		  _PlayerName = myData._iUser.name;
@@ -238,33 +238,25 @@ public class menu : MonoBehaviour {
 		// serialized objects, XML 
 		string UTF8ByteArrayToString(byte[] characters) {   
 			UTF8Encoding encoding = new UTF8Encoding();     
-			string constructedString = encoding.GetString(characters);  
-			return (constructedString);
+			return encoding.GetString(characters);
 		}
 		
 		byte[] StringToUTF8ByteArray(string pXmlString) {   
 			UTF8Encoding encoding = new UTF8Encoding(); 
-			byte[] byteArray = encoding.GetBytes(pXmlString);
-			return byteArray;
+			return encoding.GetBytes(pXmlString);
 		}
 		
 		string SerializeObject(object pObject) {
-			string XmlizedString = null;
 			MemoryStream memoryStream = new MemoryStream();
 			XmlSerializer xs = new XmlSerializer(typeof(userdata));
 			XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
 			xs.Serialize(xmlTextWriter, pObject);
-			// The bytes are taken from the writer's underlying stream, so the string holds exactly
-			// what Serialize produced.
-			memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-			XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());
-			return XmlizedString;
+			return UTF8ByteArrayToString(memoryStream.ToArray());
 		}
 
 		object DeserializeObject(string pXmlizedString) {
 			XmlSerializer xs = new XmlSerializer(typeof(userdata));
 			MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
-			XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
 			return xs.Deserialize(memoryStream);
 		}
 		
@@ -302,9 +294,8 @@ public class menu : MonoBehaviour {
 				CreateXML();
 			}
 			StreamReader r = File.OpenText(fn);
-			string _info = r.ReadToEnd();
+			_data = r.ReadToEnd();
 			r.Close();
-			_data = _info;
 		}
 		
 		// write a string out to a file
@@ -328,9 +319,8 @@ public class menu : MonoBehaviour {
 			{
 				FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
 				StreamReader reader = new StreamReader(fs);
-				string tmp = null;
 				// Only the first line is returned. A multi-line file is truncated.
-				tmp = reader.ReadLine();
+				string tmp = reader.ReadLine();
 				reader.Close();
 				fs.Close();
 				return tmp;
