@@ -39,7 +39,7 @@ public class timetest : MonoBehaviour
 		/// These are indices into _choicesString that reshuffle parses back to ints, so they must
 		/// stay "0" to "2".
 		/// </summary>
-		private string[] s1 = {"0", "1", "2"};
+		private string[] choiceIndices = {"0", "1", "2"};
 		
 		private string[] _choicesString=new string[3];
 		/// <summary>
@@ -209,10 +209,10 @@ public class timetest : MonoBehaviour
 	private void reshuffle()
 	{
 		
-		string[] ShuffleS = shuffleTool.RandomizeStrings (s1);
+		string[] shuffledIndices = shuffleTool.RandomizeStrings (choiceIndices);
 		for (int i=0; i<3; i++) {
 			// Each shuffled entry picks which answer string the i-th label shows.
-			int tmp = System.Convert.ToInt16 (ShuffleS [i]);
+			int tmp = System.Convert.ToInt16 (shuffledIndices [i]);
 			_choicesLB [i].text = _choicesString [tmp];
 		}
 	}
